@@ -329,8 +329,7 @@ namespace AxCOMPATUILib {
         
         public virtual void ProgramListReady()
         {
-            System.EventArgs e = new System.EventArgs();
-            this.parent.RaiseOnProgramListReady(this.parent, e);
+            this.parent.RaiseOnProgramListReady(this.parent, new System.EventArgs());
         }
         
         /// <summary>
@@ -338,8 +337,7 @@ namespace AxCOMPATUILib {
         /// </summary>
         public virtual void DblClk(int lFlags)
         {
-            _IProgViewEvents_DblClkEvent e = new _IProgViewEvents_DblClkEvent(lFlags);
-            this.parent.RaiseOnDblClk(this.parent, e);
+            this.parent.RaiseOnDblClk(this.parent, new _IProgViewEvents_DblClkEvent(lFlags));
         }
     }
 }

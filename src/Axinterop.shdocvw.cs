@@ -440,14 +440,12 @@ namespace AxCOMPATUILib
         /// </summary>
         public virtual void StateChanged(int lState)
         {
-            _ISelectFileEvents_StateChangedEvent e = new _ISelectFileEvents_StateChangedEvent(lState);
-            this.parent.RaiseOnStateChanged(this.parent, e);
+            this.parent.RaiseOnStateChanged(this.parent, new _ISelectFileEvents_StateChangedEvent(lState));
         }
         
         public virtual void SelectionComplete()
         {
-            System.EventArgs e = new System.EventArgs();
-            this.parent.RaiseOnSelectionComplete(this.parent, e);
+            this.parent.RaiseOnSelectionComplete(this.parent, new System.EventArgs());
         }
     }
 }
